@@ -1,0 +1,10 @@
+namespace Cysano.Events.EventModel
+{
+    public class SmsEvent
+    {
+        public SmsEvent()
+        {
+            
+        }
+    }
+}
