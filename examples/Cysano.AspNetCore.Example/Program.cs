@@ -1,0 +1,39 @@
+using Cysano;
+using Cysano.Example;
+using Cysano.Helpers;
+using Cysano.Infrastructure;
+using Microsoft.AspNetCore.Mvc;
+using NewLife.Model;
+
+BaseSingleton.AllSingletons[typeof(Greeting)] = new Greeting("Hello");
+ObjectContainer.Current.AddSingleton<Counter, Counter>();
+
+var builder = WebApplication.CreateBuilder(args);
+builder.Services.AddControllers();
+builder.Services.AddAllSingletons();
+var app = builder.Build();
+app.MapControllers();
+app.Run();
+
+namespace Cysano.Example
+{
+    /// <summary>问候语</summary>
+    public record Greeting(string Text);
+
+    /// <summary>保存次数</summary>
+    public class Counter
+    {
+        private int _count;
+        public int Next() => Interlocked.Increment(ref _count);
+    }
+
+    public class SaveController(Greeting greeting, Counter counter) : ControllerBase
+    {
+        [HttpPost("/save")]
+        public DGResult Save(string name)
+        {
+            if (string.IsNullOrEmpty(name)) return new DGResult { Message = "name is empty" };
+            return new DGResult(StateCode.success, $"{greeting.Text}, {name}", new { name, count = counter.Next() });
+        }
+    }
+}
