@@ -24,9 +24,13 @@ namespace Cysano.Example
     public class Counter
     {
         private int _count;
-        public int Next() => Interlocked.Increment(ref _count);
+        public int Next()
+        {
+            return Interlocked.Increment(ref _count);
+        }
     }
 
+    /// <summary>保存，用 DGResult 应答</summary>
     public class SaveController(Greeting greeting, Counter counter) : ControllerBase
     {
         [HttpPost("/save")]
