@@ -24,6 +24,7 @@ namespace Cysano.Example
     public class Counter
     {
         private int _count;
+        /// <summary>下一个次数</summary>
         public int Next()
         {
             return Interlocked.Increment(ref _count);
@@ -33,6 +34,7 @@ namespace Cysano.Example
     /// <summary>保存，用 DGResult 应答</summary>
     public class SaveController(Greeting greeting, Counter counter) : ControllerBase
     {
+        /// <summary>保存名字</summary>
         [HttpPost("/save")]
         public DGResult Save(string name)
         {
