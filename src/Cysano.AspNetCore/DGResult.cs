@@ -2,7 +2,6 @@ using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Net.Http.Headers;
 using NewLife;
-using Cysano;
 using System;
 using System.Threading.Tasks;
 namespace Cysano.Helpers
@@ -61,7 +60,6 @@ namespace Cysano.Helpers
         /// <summary>初始化</summary>
         public DGResult() : base(null)
         {
-            this.Code = StateCode.failure;
             this.OperationTime = DateTime.Now;
         }
         /// <summary>
