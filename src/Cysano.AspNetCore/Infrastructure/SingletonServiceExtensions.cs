@@ -34,8 +34,6 @@ namespace Cysano.Infrastructure
                     case ObjectLifetime.Scoped:
                         services.AddScoped(type, imp);
                         break;
-                    default:
-                        break;
                 }
             }
         }
